@@ -5,7 +5,7 @@ using System.IO;
 
 namespace QuotePdf
 {
-    class APIRequest
+    public class APIRequest
     {
         /// <summary>
         /// Returns true with the reply body, or false with the exception message in responseXML, so
