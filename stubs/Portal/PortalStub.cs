@@ -54,16 +54,13 @@ namespace Portal
                 }
                 int status = 200;
                 string reply = "";
-                lock (slips)
+                if (context.Request.HttpMethod == "POST")
                 {
-                    if (context.Request.HttpMethod == "POST")
-                    {
-                        status = Keep(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd(), ref reply);
-                    }
-                    else if (!slips.TryGetValue(context.Request.QueryString["DOCUMENT_ID"] ?? "", out reply))
-                    {
-                        status = 404;
-                    }
+                    status = Keep(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd(), ref reply);
+                }
+                else if (!slips.TryGetValue(context.Request.QueryString["DOCUMENT_ID"] ?? "", out reply))
+                {
+                    status = 404;
                 }
                 byte[] bytes = Encoding.UTF8.GetBytes(reply ?? "");
                 context.Response.StatusCode = status;
