@@ -40,12 +40,14 @@ namespace QuotePdf
                 }
                 // A non-success status throws here, so the error path returns only the exception
                 // message, not the reply body.
-                HttpWebResponse httpWebResponse = (HttpWebResponse)obj.GetResponse();
-                int num = (int)httpWebResponse.StatusCode;
-                StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8);
-                string text2 = streamReader.ReadToEnd();
-                responseXML = text2;
-                return true;
+                using (HttpWebResponse httpWebResponse = (HttpWebResponse)obj.GetResponse())
+                {
+                    int num = (int)httpWebResponse.StatusCode;
+                    StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8);
+                    string text2 = streamReader.ReadToEnd();
+                    responseXML = text2;
+                    return true;
+                }
             }
             catch (Exception ex)
             {
