@@ -22,10 +22,9 @@ namespace QuotePdf
                 obj.Proxy = null;
                 obj.ProtocolVersion = HttpVersion.Version11;
                 obj.ContentType = "application/json";
-                string text = requestXML;
                 // Must match the UTF-8 byte count written below, not the character count, or
                 // non-ASCII text would make the write fail.
-                obj.ContentLength = Encoding.UTF8.GetBytes(text).Length;
+                obj.ContentLength = Encoding.UTF8.GetBytes(requestXML).Length;
                 // Five minutes, in milliseconds.
                 obj.Timeout = 300000;
                 using (Stream stream = obj.GetRequestStream())
@@ -34,7 +33,7 @@ namespace QuotePdf
                     {
                         return false;
                     }
-                    byte[] bytes = Encoding.UTF8.GetBytes(text);
+                    byte[] bytes = Encoding.UTF8.GetBytes(requestXML);
                     stream.Write(bytes, 0, bytes.Length);
                     stream.Close();
                 }
@@ -42,10 +41,8 @@ namespace QuotePdf
                 // message, not the reply body.
                 using (HttpWebResponse httpWebResponse = (HttpWebResponse)obj.GetResponse())
                 {
-                    int num = (int)httpWebResponse.StatusCode;
                     StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8);
-                    string text2 = streamReader.ReadToEnd();
-                    responseXML = text2;
+                    responseXML = streamReader.ReadToEnd();
                     return true;
                 }
             }
@@ -71,10 +68,8 @@ namespace QuotePdf
                 obj.Timeout = 300000;
                 using (HttpWebResponse httpWebResponse = (HttpWebResponse)obj.GetResponse())
                 {
-                    int num = (int)httpWebResponse.StatusCode;
                     StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8);
-                    string text = streamReader.ReadToEnd();
-                    responseXML = text;
+                    responseXML = streamReader.ReadToEnd();
                     return true;
                 }
             }
